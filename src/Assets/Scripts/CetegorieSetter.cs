@@ -1,0 +1,45 @@
+using Michsky.UI.Heat;
+using TMPro;
+using UnityEngine;
+using System.Linq;
+
+public class CategorieSetter : MonoBehaviour
+{
+    public PanelButton butt;
+    Categorie myCategorie;
+    public QuestionButton[] myButtons;
+
+    public void SetCategorie(Categorie newCategorie, int goldenTickets = 0)
+    {
+        if (butt == null)
+        {
+            Debug.Log("PanelButton doesnt exist: " + gameObject.name);
+        }
+        myCategorie = newCategorie;
+        butt.buttonText = newCategorie.categorieName;
+        butt.UpdateUI();
+        int[] goldenTicketMarker = new int[goldenTickets];
+        for(int i = 0; i < goldenTickets; i++)
+        {
+            int newnum = Random.Range(0, 4);
+            while (goldenTicketMarker.Contains(newnum))
+            {
+                newnum = Random.Range(0, 4);
+            }
+            goldenTicketMarker[i] = newnum;
+        }
+        for(int i = 0; i < myButtons.Length; i++)
+        {
+            myButtons[i].ReEnable();
+            if(myCategorie.categorieName == "X")
+            {
+                myButtons[i].Disable();
+            }
+            else
+            {
+                myButtons[i].SetButtonQuestion(myCategorie.questions[i],myCategorie.categorieName, goldenTicketMarker.Where(W => W == i).Count() == 1);
+            }
+            
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using TMPro;
+using UnityEngine;
+
+public class Debuggerrrr : MonoBehaviour
+{
+    public void DebugMessage()
+    {
+        Debug.Log("CALLED");
+    }
+
+    private void Start()
+    {
+        DontDestroyOnLoad(this);
+    }
+}
