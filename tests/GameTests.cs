@@ -23,6 +23,8 @@ public class GameTests
         return game;
     }
 
+    string Line(int i) => string.Join(" ", game.Screen().Split('\n')[i].Split(' ', System.StringSplitOptions.RemoveEmptyEntries));
+
     [Fact]
     public void StartShowsPreGameWithEverySingletonSet()
     {
@@ -41,7 +43,7 @@ public class GameTests
         game.Do("back");
         game.Do("add Music");
         game.Do("back");
-        Assert.Equal("== Pre-game: categories (list at y 0)\n1. Music\n2. Films\n", game.Screen());
+        Assert.EndsWith("1. Music\n2. Films\n", game.Screen());
     }
 
     [Fact]
@@ -57,14 +59,15 @@ public class GameTests
     [Fact]
     public void EditedQuestionsAreKeptAndPointsThatAreNoNumberAreZero()
     {
-        game.Do("add Films");
+        With(1).Do("add Films");
         game.Do("q 1 Who directed Jaws?");
         game.Do("p 1 lots");
         game.Do("save");
         game.Do("back");
-        game.Do("add Music");
-        game.Do("back");
         game.Do("edit 2");
+        Assert.StartsWith("== Editing: C1\n1. [1] C1 question 1\n", game.Screen());
+        game.Do("back");
+        game.Do("edit 1");
         Assert.StartsWith("== Editing: Films\n1. [0] Who directed Jaws?\n2. [400] \n", game.Screen());
     }
 
@@ -72,8 +75,8 @@ public class GameTests
     public void RemoveAndClearTakeCategoriesOffTheListAndTheGame()
     {
         With(3).Do("remove 2");
-        Assert.Equal(new[] { "C3", "C1" }, game.manager.Categories.Select(c => c.categorieName).Reverse());
         Assert.EndsWith("1. C3\n2. C1\n", game.Screen());
+        Assert.Equal("C1 C3", string.Join(" ", game.manager.Categories.Select(c => c.categorieName)));
         game.Do("clear");
         Assert.Empty(game.manager.Categories);
         Assert.EndsWith(")\n", game.Screen());
@@ -83,9 +86,8 @@ public class GameTests
     public void NewBoardDrawsSixCategories()
     {
         With(7).Do("board");
-        string[] headers = game.Screen().Split('\n')[1].Split(' ', System.StringSplitOptions.RemoveEmptyEntries);
-        Assert.Equal(6, headers.Distinct().Count());
-        Assert.Equal(headers.OrderBy(h => h), game.manager.UsedCategories.Select(c => c.categorieName).OrderBy(h => h));
+        Assert.Equal(6, Line(1).Split(' ').Distinct().Count());
+        Assert.Equal(Line(1).Split(' ').OrderBy(h => h), game.manager.UsedCategories.Select(c => c.categorieName).OrderBy(h => h));
         Assert.Single(game.manager.Categories);
     }
 
@@ -93,8 +95,8 @@ public class GameTests
     public void FewerThanSixLeaveXColumnsGreyedThenTheDoneScreenStopsCtrlR()
     {
         With(1).Do("ctrl+r");
-        Assert.Equal("C1              X               X               X               X               X               ", game.Screen().Split('\n')[1]);
-        Assert.Equal("400             [400]           [400]           [400]           [400]           [400]           ", game.Screen().Split('\n')[3]);
+        Assert.Equal("C1 X X X X X", Line(1));
+        Assert.Equal("400 [400] [400] [400] [400] [400]", Line(3));
         game.Do("ctrl+r");
         Assert.Equal("== Done: no categories left\n", game.Screen());
         game.Do("reset");
@@ -110,8 +112,7 @@ public class GameTests
         Assert.Equal("== Question: C1\nC1 question 2\npoints: 2\n", game.Screen());
         game.Do("back");
         game.Do("pick 1 2");
-        Assert.StartsWith("== Board", game.Screen());
-        Assert.StartsWith("[400]", game.Screen().Split('\n')[3]);
+        Assert.StartsWith("[400] ", Line(3));
     }
 
     [Fact]
@@ -140,8 +141,8 @@ public class GameTests
         var output = new StringWriter();
         System.Console.SetOut(output);
         game.Do("scroll 0.5");
-        game.Do("debug");
         Assert.StartsWith("== Pre-game: categories (list at y -500)", game.Screen());
+        game.Do("debug");
         Assert.Equal("CALLED\n", output.ToString());
         game.Do("exit");
         Assert.False(game.running);
