@@ -92,16 +92,18 @@ public class GameTests
     }
 
     [Fact]
-    public void FewerThanSixLeaveXColumnsGreyedThenTheDoneScreenStopsCtrlR()
+    public void FewerThanSixLeaveXColumnsGreyedThenTheDoneScreenUntilReset()
     {
-        With(1).Do("ctrl+r");
-        Assert.Equal("C1 X X X X X", Line(1));
-        Assert.Equal("400 [400] [400] [400] [400] [400]", Line(3));
+        With(1).Do("add Never saved");
+        game.Do("back");
+        game.Do("ctrl+r");
+        Assert.EndsWith(" X X X X", Line(1));
+        Assert.Equal("400 400 [400] [400] [400] [400]", Line(3));
         game.Do("ctrl+r");
         Assert.Equal("== Done: no categories left\n", game.Screen());
         game.Do("reset");
         game.Do("ctrl+r");
-        Assert.StartsWith("== Pre-game", game.Screen());
+        Assert.StartsWith("== Board", game.Screen());
     }
 
     [Fact]
@@ -123,6 +125,17 @@ public class GameTests
         int points = int.Parse(golden.label);
         golden.Click();
         Assert.Matches(@"\(GOLDEN TICKET\)\nC\d question " + points + "\npoints: " + 2 * points + "\n$", game.Screen());
+    }
+
+    [Fact]
+    public void GoldenTicketsReachTheFirstAndLastRowAndTheLastColumn()
+    {
+        With(3);
+        for (int b = 0; b < 100; b++) { game.Do("reset"); game.Do("board"); }
+        // a golden label stays on later boards, so this one shows every button that was ever golden
+        Assert.Contains("1", Line(2).Split(' '));
+        Assert.Contains("5", Line(6).Split(' '));
+        Assert.Contains(Enumerable.Range(2, 5), l => Line(l).Split(' ')[2].Length == 1);
     }
 
     [Fact]

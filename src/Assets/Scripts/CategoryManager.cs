@@ -47,6 +47,7 @@ public class CategoryManager : MonoBehaviour
             field.text = "";
             Manager.instance.SwitchToEditQuesitons();
             QuestionSetter.instance.EditCategorie(newCat);
+            QuestionSetter.instance.SaveCategorie();
         }
         else
         {

@@ -18,13 +18,13 @@ public class CategorieSetter : MonoBehaviour
         myCategorie = newCategorie;
         butt.buttonText = newCategorie.categorieName;
         butt.UpdateUI();
-        int[] goldenTicketMarker = new int[goldenTickets];
+        int[] goldenTicketMarker = Enumerable.Repeat(-1, goldenTickets).ToArray();
         for(int i = 0; i < goldenTickets; i++)
         {
-            int newnum = Random.Range(0, 4);
+            int newnum = Random.Range(0, 5);
             while (goldenTicketMarker.Contains(newnum))
             {
-                newnum = Random.Range(0, 4);
+                newnum = Random.Range(0, 5);
             }
             goldenTicketMarker[i] = newnum;
         }

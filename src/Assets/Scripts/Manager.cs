@@ -80,6 +80,7 @@ public class Manager : MonoBehaviour
             Categories.Add(c);
         }
         UsedCategories.Clear();
+        done = false;
         
     }
     public void NewBoard()
@@ -129,7 +130,7 @@ public class Manager : MonoBehaviour
         int[] GoldenTicketMarkers = new int[goldenQuestionCount];
         for (int i = 0; i < goldenQuestionCount; i++)
         {
-            GoldenTicketMarkers[i] = Random.Range(0, range - 1);
+            GoldenTicketMarkers[i] = Random.Range(0, range);
         }
         for (int i = 0; i < range; i++)
         {
