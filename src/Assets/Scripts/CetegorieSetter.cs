@@ -21,10 +21,10 @@ public class CategorieSetter : MonoBehaviour
         int[] goldenTicketMarker = Enumerable.Repeat(-1, goldenTickets).ToArray();
         for(int i = 0; i < goldenTickets; i++)
         {
-            int newnum = Random.Range(0, 5);
+            int newnum = Random.Range(0, myButtons.Length);
             while (goldenTicketMarker.Contains(newnum))
             {
-                newnum = Random.Range(0, 5);
+                newnum = Random.Range(0, myButtons.Length);
             }
             goldenTicketMarker[i] = newnum;
         }
