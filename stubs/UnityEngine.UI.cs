@@ -1,4 +1,4 @@
-// Stand-in for Unity's UI module (UnityEngine.UI, UnityEngine.EventSystems): the scroll bar's value only.
+// Stand-in for Unity's UI module (UnityEngine.UI): the scroll bar's value only.
 namespace UnityEngine.UI
 {
     public class Scrollbar : MonoBehaviour
@@ -6,5 +6,3 @@ namespace UnityEngine.UI
         public float value;
     }
 }
-
-namespace UnityEngine.EventSystems { }

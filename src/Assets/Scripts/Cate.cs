@@ -1,7 +1,4 @@
-using TMPro;
 using UnityEngine;
-using UnityEngine.EventSystems;
-using UnityEngine.UI;
 
 public class Cate : MonoBehaviour
 {

@@ -1,5 +1,4 @@
 using Michsky.UI.Heat;
-using TMPro;
 using UnityEngine;
 using System.Linq;
 

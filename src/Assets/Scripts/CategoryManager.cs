@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using TMPro;
 using UnityEngine;
-using UnityEngine.UI;
 using Michsky.UI.Heat;
 using System.Linq;
-using System;
 
 public class CategoryManager : MonoBehaviour
 {
