@@ -177,11 +177,6 @@ namespace UnityEngine
         public static float Range(float min, float max) => min + (float)random.NextDouble() * (max - min);
     }
 
-    public static class Mathf
-    {
-        public static float Floor(float f) => (float)System.Math.Floor(f);
-    }
-
     public static class Debug
     {
         public static void Log(object message) => System.Console.WriteLine(message);

@@ -113,7 +113,7 @@ public class Manager : MonoBehaviour
 
         for (int i = 0; i < range; i++)
         {
-            int newCategorieIndex = (int)Random.Range(0f, (float)Categories.Count);
+            int newCategorieIndex = (int)Random.Range(0f, Categories.Count);
             
             HasCategories[i] = Categories[newCategorieIndex];
             Categories.Remove(HasCategories[i]);
@@ -126,7 +126,7 @@ public class Manager : MonoBehaviour
                 C.SetCategorie(CreateEmptyCategorie(), 0);
             }
         }
-        int goldenQuestionCount = (int)Mathf.Floor(range / 3);
+        int goldenQuestionCount = range / 3;
         int[] GoldenTicketMarkers = new int[goldenQuestionCount];
         for (int i = 0; i < goldenQuestionCount; i++)
         {
