@@ -68,9 +68,9 @@ public class CategoryManager : MonoBehaviour
         Manager.instance.SwitchToEditQuesitons();
         QuestionSetter.instance.EditCategorie(newCat);
     }
-    public void RemoveCategory(Categorie name)
+    public void RemoveCategory(Categorie categorie)
     {
-        man.Categories.Remove(name);
+        man.Categories.Remove(categorie);
     }
     public void ClearCategorys()
     {

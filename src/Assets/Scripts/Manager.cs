@@ -95,7 +95,7 @@ public class Manager : MonoBehaviour
         {
             b.ReEnable();
         }
-        Categorie[] HasCategories = new Categorie[CategorieCount];
+        Categorie[] drawnCategories = new Categorie[CategorieCount];
         int range = CategorieCount;
         bool overflow = true;
         if (Categories.Count < CategorieCount)
@@ -115,9 +115,9 @@ public class Manager : MonoBehaviour
         {
             int newCategorieIndex = (int)Random.Range(0f, Categories.Count);
             
-            HasCategories[i] = Categories[newCategorieIndex];
-            Categories.Remove(HasCategories[i]);
-            UsedCategories.Add(HasCategories[i]);
+            drawnCategories[i] = Categories[newCategorieIndex];
+            Categories.Remove(drawnCategories[i]);
+            UsedCategories.Add(drawnCategories[i]);
         }
         if (!overflow)
         {
@@ -135,7 +135,7 @@ public class Manager : MonoBehaviour
         for (int i = 0; i < range; i++)
         {
 
-            CatButtons[i].SetCategorie(HasCategories[i], GoldenTicketMarkers.Where(w => w == i).Count());
+            CatButtons[i].SetCategorie(drawnCategories[i], GoldenTicketMarkers.Where(w => w == i).Count());
         }
     }
 
@@ -149,11 +149,11 @@ public class Manager : MonoBehaviour
     }
     public Categorie CreateEmptyCategorie()
     {
-        List<Question> X = new List<Question>();
+        List<Question> questions = new List<Question>();
         for(int i = 0; i < QuestionCount; i++)
         {
-            X.Add(new Question() { questionText = "Who is the smartest one in the room?", pointWorth = -200});
+            questions.Add(new Question() { questionText = "Who is the smartest one in the room?", pointWorth = -200});
         }
-        return new Categorie() { questions = X,categorieName ="X"};
+        return new Categorie() { questions = questions,categorieName ="X"};
     }
 }

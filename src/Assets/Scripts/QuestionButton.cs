@@ -4,22 +4,22 @@ using UnityEngine;
 public class QuestionButton : MonoBehaviour
 {
     PanelButton butt;
-    Question myQuestions;
+    Question myQuestion;
     string CategorieName;
     bool goldenQuestion = false;
     private void Awake()
     {
         butt = GetComponent<PanelButton>();
     }
-    public void SetButtonQuestion(Question newQuestion, string CatName, bool goldenTickte = false)
+    public void SetButtonQuestion(Question newQuestion, string CatName, bool goldenTicket = false)
     {
         
-        myQuestions = newQuestion;
-        goldenQuestion = goldenTickte;
+        myQuestion = newQuestion;
+        goldenQuestion = goldenTicket;
         
-        if (goldenTickte)
+        if (goldenTicket)
         {
-            butt.buttonText = myQuestions.pointWorth.ToString();
+            butt.buttonText = myQuestion.pointWorth.ToString();
         }
         
         butt.UpdateUI();
@@ -31,7 +31,7 @@ public class QuestionButton : MonoBehaviour
             butt.IsInteractable(false);
             butt.UpdateUI();
             Manager.instance.SwitchToViewQuesitons();
-            QuestionLooker.instance.SetQuestion(myQuestions, CategorieName,goldenQuestion);
+            QuestionLooker.instance.SetQuestion(myQuestion, CategorieName,goldenQuestion);
     }
     public void Disable()
     {

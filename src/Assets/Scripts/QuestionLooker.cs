@@ -20,11 +20,11 @@ public class QuestionLooker : MonoBehaviour
             Destroy(this);
         }
     }
-    public void SetQuestion(Question newQuesiton, string CatName,bool goldenTicket = false)
+    public void SetQuestion(Question newQuestion, string CatName,bool goldenTicket = false)
     {
         GoldenQuestion.SetActive(goldenTicket);
         CategorieName.text = CatName;
-        QuestionText.text = newQuesiton.questionText;
-        PointsText.text = (newQuesiton.pointWorth*(goldenTicket?2:1)).ToString();
+        QuestionText.text = newQuestion.questionText;
+        PointsText.text = (newQuestion.pointWorth*(goldenTicket?2:1)).ToString();
     }
 }
