@@ -16,7 +16,7 @@ public class GameTests
         for (int c = 1; c <= n; c++)
         {
             game.Do("add C" + c);
-            for (int i = 1; i <= 5; i++) { game.Do("q " + i + " C" + c + " question " + i); game.Do("p " + i + " " + i); }
+            for (int i = 1; i <= Manager.QuestionCount; i++) { game.Do("q " + i + " C" + c + " question " + i); game.Do("p " + i + " " + i); }
             game.Do("save");
             game.Do("back");
         }
