@@ -135,7 +135,7 @@ public class GameTests
         // a golden label stays on later boards, so this one shows every button that was ever golden
         Assert.Contains("1", Line(2).Split(' '));
         Assert.Contains("5", Line(6).Split(' '));
-        Assert.Contains(Enumerable.Range(2, 5), l => Line(l).Split(' ')[2].Length == 1);
+        Assert.Contains(Enumerable.Range(2, Manager.QuestionCount), l => Line(l).Split(' ')[2].Length == 1);
     }
 
     [Fact]
